@@ -2,18 +2,13 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 {
     using Core.Architecture.Data;
     using DateTime.Logic;
-    using DateTime.Mono;
     using Interaction.Logic;
-    using Interaction.Mono;
     using Logic;
     using Raids.Logic;
-    using Raids.Mono;
     using Settlement.Data;
     using TMPro;
     using UnityEngine;
     using UnityEngine.Localization;
-    using VF.Data;
-    using Volatile.Definition;
 
     public partial class GreatHallBoardUIController : Core.UI.Logic.PanelController
     {

@@ -1,11 +1,5 @@
-using BE.Services.Audio;
-using ElleLia.Core.UI.Component;
 using ElleLia.Core.UI.Data;
 using ElleLia.Core.UI.Logic;
-using ElleLia.Core.Utility.Extensions.Localization;
-using ElleLia.Features.Interaction.Logic.StaticSelection;
-using ElleLia.Features.Interaction.Logic.StaticSelection.Data;
-using ElleLia.VF.Construction.Component;
 using ElleLia.VF.Settlement.Data;
 using ElleLia.VF.Settlement.Logic;
 using ElleLia.VF.Settlement.Summary.Data;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ElleLia.VF.Construction.Data;
 using ElleLia.VF.Construction.Logic;
 using ElleLia.VF.Settlement.Logic;
-using ElleLia.VF.Settlement.VisualRepresentation;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using System.Linq;
 using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.UI.Data;
-using ElleLia.VF.Features.Interaction;
-using ElleLia.VF.Gods.Data;
 using ElleLia.VF.Gods.Logic;
 using ElleLia.VF.Settlement.Presentation;
 using ElleLia.VF.Settlement.Summary.Data;

@@ -60,7 +60,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
         public override void SetDefaultSorting(bool p_playSFX = true)
         {
-            SetSorting(SettlerSortingType.Name, false, p_playSFX);
+            SetSorting(SettlerSortingType.Name, true, p_playSFX);
         }
 
         private void SetSorting(SettlerSortingType p_sortingType, bool p_force = false, bool p_playSFX = true)

@@ -1,5 +1,4 @@
 using ElleLia.Core.Architecture.Data;
-using ElleLia.Core.Architecture.Logic;
 using ElleLia.VF.Settlement.Logic;
 
 namespace ElleLia.VF.Settlement.Summary.Presentation {

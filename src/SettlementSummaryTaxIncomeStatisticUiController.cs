@@ -1,9 +1,4 @@
 using ElleLia.Core.Architecture.Data;
-using ElleLia.VF.DaysAndRules.UI;
-using ElleLia.VF.DayTime.Gameplay;
-using ElleLia.VF.DayTime.Logic;
-using ElleLia.VF.DayTime.OldStuff;
-using ElleLia.VF.DayTime.UI;
 using ElleLia.VF.Raids.Logic;
 using ElleLia.VF.Settlement.Logic;
 using UnityEngine;

@@ -2,11 +2,6 @@ using System.Collections.Generic;
 using ElleLia.Core.Architecture.Data;
 using ElleLia.VF.Construction.Data;
 using ElleLia.VF.Construction.Logic;
-using ElleLia.VF.DaysAndRules.UI;
-using ElleLia.VF.DayTime.Gameplay;
-using ElleLia.VF.DayTime.Logic;
-using ElleLia.VF.DayTime.OldStuff;
-using ElleLia.VF.DayTime.UI;
 using ElleLia.VF.Settlement.Logic;
 using UnityEngine;
 

@@ -1,17 +1,10 @@
 using ElleLia.VF.Settlement.Logic;
 using ElleLia.VF.Construction.Data;
-using ElleLia.VF.LargeResources.Logic;
 using ElleLia.VF.Raids.Logic;
 using TMPro;
 using UnityEngine;
-using ElleLia.VF.Breeding.Logic;
 using ElleLia.VF.Gods.Logic;
 using ElleLia.Core.Architecture.Data;
-using ElleLia.VF.DaysAndRules.UI;
-using ElleLia.VF.DayTime.Gameplay;
-using ElleLia.VF.DayTime.Logic;
-using ElleLia.VF.DayTime.OldStuff;
-using ElleLia.VF.DayTime.UI;
 using ElleLia.Core.UI.Logic;
 using UnityEngine.Localization;
 
