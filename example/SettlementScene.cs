@@ -109,16 +109,6 @@ namespace Example
             return p_panel.GetComponentsInChildren<TextMeshProUGUI>().Where(x => x.enabled).Select(x => (PathOf(x.transform, p_panel.transform), x)).ToList();
         }
 
-        public static string TextAt(PanelReferences p_panel, string p_path)
-        {
-            return Texts(p_panel).Single(x => x.Path == p_path).Text.text;
-        }
-
-        public static List<string> Column(PanelReferences p_panel, string p_rowsPath, string p_column)
-        {
-            return Texts(p_panel).Where(x => x.Path.StartsWith(p_rowsPath) && x.Path.EndsWith("/" + p_column)).Select(x => x.Text.text).ToList();
-        }
-
         private static string PathOf(Transform p_transform, Transform p_root)
         {
             return p_transform == p_root ? p_root.gameObject.name : PathOf(p_transform.parent, p_root) + "/" + p_transform.gameObject.name;

@@ -15,11 +15,11 @@ namespace Tests
     {
         private readonly SettlementScene _scene = new SettlementScene();
 
-        private string GreatHall(string p_path) { return SettlementScene.TextAt(_scene.GreatHallBoard, "Great Hall Board/" + p_path); }
+        private string GreatHall(string p_path) { return Shown.Text(_scene.GreatHallBoard, "Great Hall Board/" + p_path); }
 
         private string[] GreatHallColumn(string p_rows, string p_column)
         {
-            return SettlementScene.Column(_scene.GreatHallBoard, "Great Hall Board/" + p_rows, p_column).ToArray();
+            return Shown.Column(_scene.GreatHallBoard, "Great Hall Board/" + p_rows, p_column).ToArray();
         }
 
         [Fact]
@@ -110,9 +110,9 @@ namespace Tests
             var l_inventory = _scene.Get<IStorageSceneManager>().StorageItemsLookup[_scene.WarehouseType].Inventory;
             _scene.Interact(_scene.Warehouse);
             _scene.Update();
-            string Storage(string p_path) => SettlementScene.TextAt(_scene.StorageBoard, "Storage Board/" + p_path);
-            string[] List(string p_column) => SettlementScene.Column(_scene.StorageBoard, "Storage Board/Storage Inventory (SubPanel)/Slots", p_column).ToArray();
-            string[] Tabs() => SettlementScene.Column(_scene.StorageBoard, "Storage Board/Storage Inventory (SubPanel)/Tabs", "Label").ToArray();
+            string Storage(string p_path) => Shown.Text(_scene.StorageBoard, "Storage Board/" + p_path);
+            string[] List(string p_column) => Shown.Column(_scene.StorageBoard, "Storage Board/Storage Inventory (SubPanel)/Slots", p_column).ToArray();
+            string[] Tabs() => Shown.Column(_scene.StorageBoard, "Storage Board/Storage Inventory (SubPanel)/Tabs", "Label").ToArray();
 
             Assert.Equal("Warehouse", Storage("Header/Building_Name"));
             Assert.Equal(new[] { "All", "Tools", "Valuables" }, Tabs());

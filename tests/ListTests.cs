@@ -19,7 +19,7 @@ namespace Tests
 
         private string[] Column(string p_column)
         {
-            return SettlementScene.Column(_scene.HouseBoard, "House Board/Settlers/Settlers_List", p_column).ToArray();
+            return Shown.Column(_scene.HouseBoard, "House Board/Settlers/Settlers_List", p_column).ToArray();
         }
 
         private SettlementSummaryUISortingLabelRef Label(SettlerSortingType p_sorting)
@@ -60,7 +60,7 @@ namespace Tests
         [Fact]
         public void SettlerRow_SelectsOnce_DeselectsTheOthers_AndShowsItsAttributes()
         {
-            string Attribute(string p_type) => SettlementScene.TextAt(_scene.HouseBoard, $"House Board/Attributes/{p_type}/Value");
+            string Attribute(string p_type) => Shown.Text(_scene.HouseBoard, $"House Board/Attributes/{p_type}/Value");
             bool Selected(string p_name) => Row(p_name).GetComponentsInChildren<Image>(true).Single().gameObject.activeSelf;
 
             Row("Bjorn").Button.onClick.Invoke();

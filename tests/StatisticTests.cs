@@ -17,7 +17,7 @@ namespace Tests
 
         private string Line(string p_name, string p_text = "Value")
         {
-            return SettlementScene.TextAt(_scene.HouseBoard, $"House Board/Statistics/{p_name}/{p_text}");
+            return Shown.Text(_scene.HouseBoard, $"House Board/Statistics/{p_name}/{p_text}");
         }
 
         private void OpenLonghouse()
