@@ -150,12 +150,12 @@ namespace Example
         }
 
         /// <summary>
-        /// A panel element; its rows are made from the prefab under a "Rows" child.
+        /// A panel element; its rows are made from the prefab under the content, by default a "Rows" child.
         /// </summary>
-        private static UiElement Element(GameObject p_root, RectTransform p_rowPrefab = null)
+        private static UiElement Element(GameObject p_root, RectTransform p_rowPrefab = null, GameObject p_content = null)
         {
             var l_element = new UiElement().With("_transform", p_root.transform);
-            if (p_rowPrefab != null) l_element.With("_content", Child(p_root.transform, "Rows").transform).With("_template", p_rowPrefab);
+            if (p_rowPrefab != null) l_element.With("_content", (p_content ?? Child(p_root.transform, "Rows")).transform).With("_template", p_rowPrefab);
             return l_element;
         }
 
@@ -278,12 +278,7 @@ namespace Example
             }
 
             return l_root.AddComponent<PanelReferences>().With("_scheme", l_scheme).With("_panelElements",
-                new[] { Element(l_root), Element(l_header), Element(l_statistics), ElementWithRowsUnder(l_settlers, l_list, l_row), Element(l_attributes) });
-        }
-
-        private static UiElement ElementWithRowsUnder(GameObject p_root, GameObject p_content, RectTransform p_rowPrefab)
-        {
-            return new UiElement().With("_transform", p_root.transform).With("_content", p_content.transform).With("_template", p_rowPrefab);
+                new[] { Element(l_root), Element(l_header), Element(l_statistics), Element(l_settlers, l_row, l_list), Element(l_attributes) });
         }
 
         private PanelReferences BuildStorageBoard(Transform p_canvas)

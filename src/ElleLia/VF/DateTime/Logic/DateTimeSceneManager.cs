@@ -19,11 +19,8 @@ namespace ElleLia.VF.DateTime.Logic
     {
         public event Action<byte> OnMinutesAdded;
 
-        public int Minutes { get; private set; }
-
         public void AddMinutes(byte p_minutes)
         {
-            Minutes += p_minutes;
             OnMinutesAdded?.Invoke(p_minutes);
         }
     }
