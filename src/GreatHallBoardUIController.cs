@@ -70,6 +70,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             base.DeactivationLogic();
             this.Reset();
             this._inputSceneManager.UiInputLayout.ClosePanel.OnPerformed -= this.EscapeButtonClickedHandler;
+            this._dateTimeManager.Day.OnMinutesAdded -= this.ShowExpeditionsDetails;
             SetCursorAvailability(false);
         }
 
@@ -85,10 +86,10 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             this._isContentLoaded = false;
 
             this._militaryBuildingManager = l_manager.GetBuilding<IMilitaryBuildingManager>();
+            // Only the current plate holds the finish handler, so handlers do not pile up.
+            if (this._plateInteraction != null) this._plateInteraction.OnFinishInteraction -= this.PlateInteractionFinishedHandler;
             this._plateInteraction = l_manager.PlateInteraction;
-            // Each interaction adds another handler to this plate's event and none is removed
-            // here, so the panel hides once per subscription when the interaction finishes.
-            this._plateInteraction.OnFinishInteraction += () => this.ShowHidePanel(false);
+            this._plateInteraction.OnFinishInteraction += this.PlateInteractionFinishedHandler;
 
             this._buildingName.text = this._militaryBuildingManager.Construction.Blueprint.Name;
             this.ShowHidePanel();
@@ -104,6 +105,8 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             this._plateInteraction.FinishInteraction();
             this.ShowHidePanel(false);
         }
+
+        private void PlateInteractionFinishedHandler() { this.ShowHidePanel(false); }
 
         private void SetupUpgrades()
         {

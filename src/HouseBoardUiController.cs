@@ -111,8 +111,9 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
             _isContentLoaded = false;
             _houseBuildingManager = l_manager.GetBuilding<IHouseBuildingManager>();
+            if (_plateInteraction != null) _plateInteraction.OnFinishInteraction -= PlateInteractionFinishedHandler;
             _plateInteraction = l_manager.PlateInteraction;
-            _plateInteraction.OnFinishInteraction += () => ShowHidePanel(false);
+            _plateInteraction.OnFinishInteraction += PlateInteractionFinishedHandler;
 
             _buildingName.text = _houseBuildingManager.Construction.Blueprint.Name;
             ShowHidePanel(true);
@@ -121,6 +122,11 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
         private void EscapeButtonClickedHandler()
         {
             _plateInteraction.FinishInteraction();
+            ShowHidePanel(false);
+        }
+
+        private void PlateInteractionFinishedHandler()
+        {
             ShowHidePanel(false);
         }
 

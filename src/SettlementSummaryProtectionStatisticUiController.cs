@@ -24,9 +24,8 @@ namespace ElleLia.VF.Settlement.Summary.Presentation {
                 return x.PowerPoints;
             });
 
-            // With no settlers this divides by zero; float division gives infinity or NaN before
-            // rounding, so the level lookup is unreliable then.
-            int average = Mathf.RoundToInt(sum / _settlementAiSceneManager.Objects.Count);
+            // With no settlers the average is 0 instead of a division by zero.
+            int average = _settlementAiSceneManager.Objects.Count == 0 ? 0 : Mathf.RoundToInt(sum / _settlementAiSceneManager.Objects.Count);
             // Picks the highest threshold not above the average: thresholds 0, 10 and 20 with
             // average 14 give the 10 level.
             SettlementSummaryStatisticsData.PointsLevel level = _data.ProtectionPointsLevels

@@ -120,10 +120,13 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
             _isContentLoaded = false;
 
+            // Only the current plate holds the finish handler, so handlers do not pile up.
+            if (_plateInteraction != null)
+            {
+                _plateInteraction.OnFinishInteraction -= PlateInteractionFinishedHandler;
+            }
             _plateInteraction = buildingPlateManager.PlateInteraction;
-            // A lambda is added on each storage interaction and never removed, so the plate's
-            // finish event can hold several handlers that all close this panel.
-            _plateInteraction.OnFinishInteraction += () => { ShowHidePanel(false); };
+            _plateInteraction.OnFinishInteraction += PlateInteractionFinishedHandler;
 
             _storageBuildingManager = buildingPlateManager.GetBuilding<IStorage>();
 
@@ -138,6 +141,11 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             // Finishing the plate interaction first lets the plate leave its interaction state;
             // closing the panel then runs deactivation.
             _plateInteraction.FinishInteraction();
+            ShowHidePanel(false);
+        }
+
+        private void PlateInteractionFinishedHandler()
+        {
             ShowHidePanel(false);
         }
 
