@@ -187,7 +187,7 @@ namespace Example
             l_expeditions.AddComponent<SettlementSummaryBuildingDetailsController>().With("_element", Element(l_expeditions, l_expeditionRow));
 
             var l_stock = Child(l_root.transform, "Stock");
-            AddLine<GrealHallBoardClothingConsumptionStatisticUiController>(l_stock, "Clothing");
+            AddLine<GreatHallBoardClothingConsumptionStatisticUiController>(l_stock, "Clothing");
             AddLine<GreatHallBoardFoodConsumptionStatisticUiController>(l_stock, "Food");
             AddLine<GreatHallBoardFuelConsumptionStatisticUiController>(l_stock, "Fuel");
             AddLine<GreatHallBoardMedsConsumptionStatisticUiController>(l_stock, "Meds");

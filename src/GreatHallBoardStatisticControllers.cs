@@ -10,7 +10,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
     /// <summary>
     /// Shows clothing in stock against what the warriors who are at home need per tick.
     /// </summary>
-    internal class GrealHallBoardClothingConsumptionStatisticUiController : GreatHallBoardStatisticController
+    internal class GreatHallBoardClothingConsumptionStatisticUiController : GreatHallBoardStatisticController
     {
         private ISettlersConsumptionSceneManager _consumptionManager;
         private IRaidsSceneManager _raidsSceneManager;
