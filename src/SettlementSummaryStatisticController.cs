@@ -22,14 +22,14 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
         protected TextMeshProUGUI Value => value;
         protected TextMeshProUGUI RequiredValue => _requiredValue;
 
-        private bool _needsRecalulcation;
+        private bool _needsRecalculation;
 
         /// <summary>
         /// The house is null when the panel shows the whole settlement.
         /// </summary>
         public void Show(IHouseBuildingManager p_houseManager = null)
         {
-            _needsRecalulcation = true;
+            _needsRecalculation = true;
             OnShow(p_houseManager);
         }
 
@@ -39,10 +39,10 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             // inactive object would be lost; the flag stays set until then.
             if (gameObject.activeSelf)
             {
-                if (_needsRecalulcation)
+                if (_needsRecalculation)
                 {
                     Recalculate();
-                    _needsRecalulcation = false;
+                    _needsRecalculation = false;
                 }
             }
 
@@ -64,9 +64,8 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             // size from up-to-date children.
             foreach (LayoutGroup group in layoutGroups.Reverse())
             {
-                UnityEngine.Component component = group;
-                UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(component.transform as UnityEngine.RectTransform);
-                UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(component.transform as UnityEngine.RectTransform);
+                UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(group.transform as UnityEngine.RectTransform);
+                UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(group.transform as UnityEngine.RectTransform);
             }
         }
     }
