@@ -33,19 +33,19 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
         {
             // The sum is ceiled for display: 3 warriors at home using 0.4 each give 1.2, which
             // shows as 2. With no warriors at home it shows 0.
-            float singleSettlerDurabilityConsumption = 0f;
+            float totalDurabilityConsumption = 0f;
             foreach (WarriorController warrior in _raidsSceneManager.Warriors)
             {
                 if (!warrior.Settler.Flags.HasFlag(SettlerFlags.Exploring))
                 {
-                    singleSettlerDurabilityConsumption += _consumptionManager.Config.ClothesDurabilityUsage;
+                    totalDurabilityConsumption += _consumptionManager.Config.ClothesDurabilityUsage;
                 }
             }
             
             Value.text = $"({_consumptionManager.ClothingAmount})";
             // When the clothing need is off, the required value is forced to "0" and greyed,
             // whatever the warriors would use.
-            RequiredValue.text = _consumptionManager.EnableClothingNeed ? $"{Mathf.Ceil(singleSettlerDurabilityConsumption)}" : "0";
+            RequiredValue.text = _consumptionManager.EnableClothingNeed ? $"{Mathf.Ceil(totalDurabilityConsumption)}" : "0";
             RequiredValue.color = _consumptionManager.EnableClothingNeed ? Color.white : Color.grey;
         }
     }
@@ -66,17 +66,17 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
         public override void OnTick()
         {
-            float singleSettlerNutritionConsumption = 0f;
+            float totalNutritionConsumption = 0f;
             foreach (WarriorController warrior in _raidsSceneManager.Warriors)
             {
                 if (!warrior.Settler.Flags.HasFlag(SettlerFlags.Exploring))
                 {
-                    singleSettlerNutritionConsumption += _consumptionManager.Config.NutritionUsage;
+                    totalNutritionConsumption += _consumptionManager.Config.NutritionUsage;
                 }
             }
             
             Value.text = $"({_consumptionManager.NutritionAmount})";
-            RequiredValue.text = _consumptionManager.EnableNutritionNeed ? $"{Mathf.Ceil(singleSettlerNutritionConsumption)}" : "0";
+            RequiredValue.text = _consumptionManager.EnableNutritionNeed ? $"{Mathf.Ceil(totalNutritionConsumption)}" : "0";
             RequiredValue.color = _consumptionManager.EnableNutritionNeed ? Color.white : Color.grey;
         }
     }
@@ -97,17 +97,17 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
         public override void OnTick()
         {
-            float singleSettlerFuelConsumption = 0f;
+            float totalFuelConsumption = 0f;
             foreach (WarriorController warrior in _raidsSceneManager.Warriors)
             {
                 if (!warrior.Settler.Flags.HasFlag(SettlerFlags.Exploring))
                 {
-                    singleSettlerFuelConsumption += _consumptionManager.Config.FuelUsage;
+                    totalFuelConsumption += _consumptionManager.Config.FuelUsage;
                 }
             }
             
             Value.text = $"({_consumptionManager.FuelAmount})";
-            RequiredValue.text = _consumptionManager.EnableFuelNeed ? $"{Mathf.Ceil(singleSettlerFuelConsumption)}" : "0";
+            RequiredValue.text = _consumptionManager.EnableFuelNeed ? $"{Mathf.Ceil(totalFuelConsumption)}" : "0";
             RequiredValue.color = _consumptionManager.EnableFuelNeed ? Color.white : Color.grey;
         }
     }
@@ -130,20 +130,20 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
         
         public override void OnTick()
         {
-            float singleSettlerMedsConsumption = 0f;
+            float totalMedsConsumption = 0f;
             foreach (WarriorController warrior in _raidsSceneManager.Warriors)
             {
                 if (!warrior.Settler.Flags.HasFlag(SettlerFlags.Exploring))
                 {
                     foreach (MedicamentsUsage usage in _consumptionManager.Config.MedicamentsUsage)
                     {
-                        singleSettlerMedsConsumption += usage.Usage;
+                        totalMedsConsumption += usage.Usage;
                     }
                 }
             }
             
             Value.text = $"({_consumptionManager.MedsAmount})";
-            RequiredValue.text = _consumptionManager.EnableMedsNeed ? $"{Mathf.Ceil(singleSettlerMedsConsumption)}" : "0";
+            RequiredValue.text = _consumptionManager.EnableMedsNeed ? $"{Mathf.Ceil(totalMedsConsumption)}" : "0";
             RequiredValue.color = _consumptionManager.EnableMedsNeed ? Color.white : Color.grey;
         }
     }
@@ -164,17 +164,17 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
         public override void OnTick()
         {
-            float singleSettlerHydrationConsumption = 0f;
+            float totalHydrationConsumption = 0f;
             foreach (WarriorController warrior in _raidsSceneManager.Warriors)
             {
                 if (!warrior.Settler.Flags.HasFlag(SettlerFlags.Exploring))
                 {
-                    singleSettlerHydrationConsumption += _consumptionManager.Config.HydrationUsage;
+                    totalHydrationConsumption += _consumptionManager.Config.HydrationUsage;
                 }
             }
             
             Value.text = $"({_consumptionManager.HydrationAmount})";
-            RequiredValue.text = _consumptionManager.EnableHydrationNeed ? $"{Mathf.Ceil(singleSettlerHydrationConsumption)}" : "0";
+            RequiredValue.text = _consumptionManager.EnableHydrationNeed ? $"{Mathf.Ceil(totalHydrationConsumption)}" : "0";
             RequiredValue.color = _consumptionManager.EnableHydrationNeed ? Color.white : Color.grey;
         }
     }

@@ -138,10 +138,10 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             this.ShowExpeditionsDetails(0);
             this._militaryDetailsController.Element.DestroyAllRuntimeElements();
 
-            foreach (var l_settler in this._raidsSceneManager.Warriors)
+            foreach (var l_warrior in this._raidsSceneManager.Warriors)
             {
                 var l_refs = this._militaryDetailsController.Element.AddRuntimeElement().GetComponent<SettlementSummaryWarriorReferences>();
-                this.SetWarriorEntryValues(l_settler, l_refs);
+                this.SetWarriorEntryValues(l_warrior, l_refs);
             }
 
             this._isContentLoaded = true;
@@ -174,19 +174,19 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             this._expeditionsAmount.text = $"{l_expeditionsAmount}/{this._raidsSceneManager.BoatsController?.MaxBoats}";
         }
 
-        private void SetWarriorEntryValues(WarriorController p_settlerManager, SettlementSummaryWarriorReferences p_refs)
+        private void SetWarriorEntryValues(WarriorController p_warrior, SettlementSummaryWarriorReferences p_refs)
         {
-            p_refs.Name.text = p_settlerManager.Settler.BaseInfo.Name;
-            p_refs.Rank.text = $"{p_settlerManager.Level} ({p_settlerManager.Rank.Name})";
+            p_refs.Name.text = p_warrior.Settler.BaseInfo.Name;
+            p_refs.Rank.text = $"{p_warrior.Level} ({p_warrior.Rank.Name})";
             // Sickness states other than None and Sick all show the very-sick text.
-            p_refs.Health.text = p_settlerManager.Settler.Sickness.State == SicknessState.None
+            p_refs.Health.text = p_warrior.Settler.Sickness.State == SicknessState.None
                                      ? this._healthyText.GetLocalizedString()
-                                     : p_settlerManager.Settler.Sickness.State == SicknessState.Sick
+                                     : p_warrior.Settler.Sickness.State == SicknessState.Sick
                                          ? this._sickText.GetLocalizedString()
                                          : this._verySickText.GetLocalizedString();
-            p_refs.Attack.text = p_settlerManager.PowerPoints.ToString();
-            p_refs.Defence.text = p_settlerManager.DefencePoints.ToString();
-            p_refs.Salary.text = p_settlerManager.Rank.Wage.ToString();
+            p_refs.Attack.text = p_warrior.PowerPoints.ToString();
+            p_refs.Defence.text = p_warrior.DefencePoints.ToString();
+            p_refs.Salary.text = p_warrior.Rank.Wage.ToString();
         }
 
         private void TickConsumptionContent()
