@@ -36,7 +36,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
             }
             
             // Example: 3 occupied out of 5 houses shows "3/5".
-            Value.text = $"{totalCounter.ToString()}/{_housesConstructionLookup.Count}";
+            Value.text = $"{totalCounter}/{_housesConstructionLookup.Count}";
         }
     }
 }

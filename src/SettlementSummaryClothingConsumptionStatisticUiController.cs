@@ -42,7 +42,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
                 {
                     // Each non-resting settler adds the same usage; e.g. 3 settlers at 0.4 give
                     // 1.2, shown as 2 after rounding up.
-                    totalAmountOfClothings += _consumptionManager.Config.ClothesDurabilityUsage;;
+                    totalAmountOfClothings += _consumptionManager.Config.ClothesDurabilityUsage;
                 }
             }
             Value.text = $"({_consumptionManager.ClothingAmount})";

@@ -35,7 +35,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation
 
             // The labels are later indexed by (int)SettlerSortingType, so the children must be
             // found in the same order as the enum values.
-            SettlementSummaryUISortingLabelRef[] sortings = p_labelsGroup.Transform.GetComponentsInChildren<SettlementSummaryUISortingLabelRef>().ToArray();
+            SettlementSummaryUISortingLabelRef[] sortings = p_labelsGroup.Transform.GetComponentsInChildren<SettlementSummaryUISortingLabelRef>();
             _sortingLabels = new SortingLabel[sortings.Length];
             for (int i = 0; i < _sortingLabels.Length; i++)
             {

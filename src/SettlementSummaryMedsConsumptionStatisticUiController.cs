@@ -35,7 +35,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation {
 
                 foreach (MedicamentsUsage medicament in _consumptionManager.Config.MedicamentsUsage) {
                     amountRequired += medicament.Usage;
-                };
+                }
             }
 
             Value.text = $"({_consumptionManager.MedsAmount})";

@@ -18,7 +18,7 @@ namespace ElleLia.VF.Settlement.Summary.Presentation {
 
         public override void OnTick(bool p_isSettlementStat = false) {
             int workersCount = 0;
-            foreach (KeyValuePair<ConstructionTypeSO, System.Collections.Generic.List<IConstruction>> constructionsKvp in _constructionsManager.ConstructionsLookup) {
+            foreach (KeyValuePair<ConstructionTypeSO, List<IConstruction>> constructionsKvp in _constructionsManager.ConstructionsLookup) {
                 foreach (IConstruction construction in constructionsKvp.Value) {
                     // Houses are left out even when they also implement the workplace interface,
                     // so residents are not counted as workers.
